@@ -70,9 +70,9 @@ public static class Host {
 		managerInterface.main = Picture("Preview", menu);
 		managerInterface.thumnail = Enumerable.Range(0, 3).Select(i => Picture("Thumb" + i, menu)).ToArray();
 		managerInterface.thumnail.ToList().ForEach(t => t.gameObject.AddComponent<tk2dUIItem>());
-		tk2dUIItem size = Button("Size", menu, menu, "SetToggleState");
-		menu.AddComponent<PuzzleMainUIManager>().tglst_Size = size.gameObject.AddComponent<tk2dUIToggleButtonGroup>();
-		menu.GetComponent<PuzzleMainUIManager>().tglst_Size.ToggleBtns = new GameObject[3];
+		tk2dUIToggleButtonGroup sizes = Button("Size", menu, menu, "SetToggleState").gameObject.AddComponent<tk2dUIToggleButtonGroup>();
+		sizes.ToggleBtns = new GameObject[3];
+		menu.AddComponent<PuzzleMainUIManager>().tglst_Size = sizes;
 		Button("Start", menu, menu, "GoPuzzle");
 		Button("Back", menu, menu, "GoMain");
 

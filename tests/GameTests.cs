@@ -168,7 +168,7 @@ public class GameTests {
 		Assert.Equal(0, Drive(source.playClip(clip, () => calls++)));
 		source.volume = 0.8f;
 		Assert.InRange(Drive(source.fadeOut(clip, 1, () => calls++)), 59, 61);
-		Assert.True(calls == 1 + 1 && source.volume == 0.8f && !source.isPlaying);
+		Assert.True(calls == 2 && source.volume == 0.8f && !source.isPlaying);
 		Drive(source.fadeIn(clip, 1, () => calls++, 0.5f));
 		Assert.True(calls == 3 && source.volume >= 0.5f && source.volume < 0.52f);
 		Assert.Equal(0, Drive(source.fadeIn(clip, 1, () => calls++)));
