@@ -1,6 +1,7 @@
 // The engine's part: builds the scene as the engine would load it, runs the frames and turns typed
 // lines into taps, keys and drags.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -97,7 +98,7 @@ public static class Host {
 
 	public static void Frame() {
 		Time.time += Time.deltaTime;
-		var live = GameObject.all.SelectMany(g => g.components).ToList();
+		var live = Components();
 		foreach (Component c in live.Where(c => c.live)) {
 			if (!c.started) {
 				c.started = true;
@@ -108,6 +109,10 @@ public static class Host {
 		foreach (MonoBehaviour b in live.OfType<MonoBehaviour>().Where(b => b.live)) b.Resume();
 		Input.key = null;
 		Input.down = Input.up = false;
+	}
+
+	static List<Component> Components() {
+		return GameObject.all.SelectMany(g => g.components).ToList();
 	}
 
 	public static void Command(string line) {
@@ -137,7 +142,7 @@ public static class Host {
 			break;
 		case "pause":
 		case "resume":
-			foreach (Component c in GameObject.all.SelectMany(g => g.components).Where(c => c.live).ToList()) c.Send("OnApplicationPause", word[0] == "pause");
+			foreach (Component c in Components().Where(c => c.live)) c.Send("OnApplicationPause", word[0] == "pause");
 			break;
 		case "offline":
 		case "online":
@@ -147,7 +152,7 @@ public static class Host {
 			Application.systemLanguage = language;
 			break;
 		case "look":
-			GameObject.all.Where(g => g.transform.parent == null).ToList().ForEach(g => Look(g, ""));
+			Look(null, "");
 			return;
 		default:
 			Console.WriteLine("can't do: " + line);
@@ -156,18 +161,19 @@ public static class Host {
 		Frame();
 	}
 
-	static void Look(GameObject go, string indent) {
-		if (!go.activeInHierarchy) return;
-		string text = indent + go.name;
-		Texture picture = go.GetComponent<Renderer>()?.material.mainTexture;
-		if (picture != null) text += " picture " + picture.name;
-		Vector3[] mesh = go.GetComponent<MeshFilter>()?.mesh.vertices;
-		if (mesh != null) text += FormattableString.Invariant($" mesh {mesh.Max(v => v.x) - mesh.Min(v => v.x):0.##}x{mesh.Max(v => v.y) - mesh.Min(v => v.y):0.##}");
-		if (go.transform.position != new Vector3()) text += FormattableString.Invariant($" at {go.transform.position.x:0.##} {go.transform.position.y:0.##}");
-		AudioSource source = go.GetComponent<AudioSource>();
-		if (source != null && source.isPlaying) text += FormattableString.Invariant($" playing {source.clip.name} at volume {source.volume:0.##}");
-		if (go.GetComponent<ParticleSystem>()?.isPlaying == true) text += " particles playing";
-		Console.WriteLine(text);
-		GameObject.all.Where(g => g.transform.parent == go.transform).ToList().ForEach(g => Look(g, indent + "  "));
+	static void Look(Transform parent, string indent) {
+		foreach (GameObject go in GameObject.all.Where(g => g.transform.parent == parent && g.activeInHierarchy).ToList()) {
+			string text = indent + go.name;
+			Texture picture = go.GetComponent<Renderer>()?.material.mainTexture;
+			if (picture != null) text += " picture " + picture.name;
+			Vector3[] mesh = go.GetComponent<MeshFilter>()?.mesh.vertices;
+			if (mesh != null) text += FormattableString.Invariant($" mesh {mesh.Max(v => v.x) - mesh.Min(v => v.x):0.##}x{mesh.Max(v => v.y) - mesh.Min(v => v.y):0.##}");
+			if (go.transform.position != new Vector3()) text += FormattableString.Invariant($" at {go.transform.position.x:0.##} {go.transform.position.y:0.##}");
+			AudioSource source = go.GetComponent<AudioSource>();
+			if (source != null && source.isPlaying) text += FormattableString.Invariant($" playing {source.clip.name} at volume {source.volume:0.##}");
+			if (go.GetComponent<ParticleSystem>()?.isPlaying == true) text += " particles playing";
+			Console.WriteLine(text);
+			Look(go.transform, indent + "  ");
+		}
 	}
 }
