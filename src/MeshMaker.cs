@@ -14,12 +14,12 @@ public class MeshMaker : MonoBehaviour
 	void Awake()
 	{
 		// Create a MeshFilter and MeshRenderer
-		MeshFilter filter = gameObject.GetComponent<MeshFilter>() as MeshFilter;
+		MeshFilter filter = gameObject.GetComponent<MeshFilter>();
 		if( filter == null ) {		// Check if there is already a MeshFilter component
 			filter = gameObject.AddComponent<MeshFilter>();
 		}
 		
-		MeshRenderer renderer = gameObject.GetComponent<MeshRenderer>() as MeshRenderer;
+		MeshRenderer renderer = gameObject.GetComponent<MeshRenderer>();
 		if( renderer == null ) 		// Check if there is already a MeshRenderer component
 		{
 			renderer =  gameObject.AddComponent<MeshRenderer>();
