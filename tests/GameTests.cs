@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Host;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -21,7 +22,6 @@ public class GameTests {
 		return output.ToString();
 	}
 
-	static GameObject Find(string name) { return Host.Find(name); }
 	static bool Shown(string name) { return Find(name).activeInHierarchy; }
 	static string Picture(string name) { return Find(name).GetComponent<Renderer>().material.mainTexture?.name; }
 	static AudioSource Source(string name) { return Find(name).GetComponent<AudioSource>(); }
